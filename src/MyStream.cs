@@ -9,7 +9,7 @@ namespace first3
     class MyStream
     {
         uint[] kk;
-        string pass = "";
+        public string pass = "";
 
         public MyStream()
         {

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace first3.Tests
+{
+    public class Form1Tests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        readonly Form1 form = new Form1();
+
+        public Form1Tests()
+        {
+            Directory.CreateDirectory(dir);
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        void Run(string input, string output, string password)
+        {
+            form.Controls.Find("textBoxInput", true)[0].Text = input;
+            form.Controls.Find("textBoxOutput", true)[0].Text = output;
+            form.Controls.Find("textBoxPassword", true)[0].Text = password;
+            ((Button)form.Controls.Find("buttonEncryptDecrypt", true)[0]).PerformClick();
+        }
+
+        static byte[] FromHex(string hex)
+        {
+            return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(2 * i, 2), 16)).ToArray();
+        }
+
+        [Fact]
+        public void EncryptsToTheReferenceAndDecryptsBackInTheSameWindow()
+        {
+            byte[] plain = Encoding.ASCII.GetBytes("Hello, Blowfish! This file has 45 bytes, ok.\n");
+            string input = Path.Combine(dir, "plain.txt"), encrypted = Path.Combine(dir, "plain.enc"), decrypted = Path.Combine(dir, "plain.dec");
+            File.WriteAllBytes(input, plain);
+
+            Run(input, encrypted, "s3cret");
+            Assert.Equal(FromHex("423ec38e48956ec254cd45831927c4649ff74ac2af041eba2b6969b11b3af84c2b818e2bff09308a206f6b2e0a"), File.ReadAllBytes(encrypted));
+
+            Run(encrypted, decrypted, "s3cret");
+            Assert.Equal(plain, File.ReadAllBytes(decrypted));
+        }
+
+        [Fact]
+        public void WholeBlocksRoundTripWithNothingAdded()
+        {
+            byte[] plain = Encoding.ASCII.GetBytes("sixteen bytes!!\n");
+            string input = Path.Combine(dir, "plain.txt"), encrypted = Path.Combine(dir, "plain.enc"), decrypted = Path.Combine(dir, "plain.dec");
+            File.WriteAllBytes(input, plain);
+
+            Run(input, encrypted, "s3cret");
+            Assert.Equal(16, File.ReadAllBytes(encrypted).Length);
+            Assert.NotEqual(plain, File.ReadAllBytes(encrypted));
+            Run(encrypted, decrypted, "s3cret");
+            Assert.Equal(plain, File.ReadAllBytes(decrypted));
+        }
+
+        [Fact]
+        public void LeavesAnExistingOutputAloneAndWritesNothingForAMissingInput()
+        {
+            string input = Path.Combine(dir, "plain.txt"), existing = Path.Combine(dir, "existing.enc"), output = Path.Combine(dir, "missing.enc");
+            File.WriteAllText(input, "some text to encrypt");
+            File.WriteAllText(existing, "already here");
+
+            Run(input, existing, "s3cret");
+            Assert.Equal("already here", File.ReadAllText(existing));
+
+            Run(Path.Combine(dir, "missing.txt"), output, "s3cret");
+            Assert.False(File.Exists(output));
+        }
+    }
+}
