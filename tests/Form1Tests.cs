@@ -37,32 +37,31 @@ namespace first3.Tests
             return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(2 * i, 2), 16)).ToArray();
         }
 
+        // Encrypts plain in the window, decrypts the result back in the same window, and returns the encrypted bytes.
+        byte[] EncryptAndDecrypt(byte[] plain)
+        {
+            string input = Path.Combine(dir, "plain.txt"), encrypted = Path.Combine(dir, "plain.enc"), decrypted = Path.Combine(dir, "plain.dec");
+            File.WriteAllBytes(input, plain);
+            Run(input, encrypted, "s3cret");
+            Run(encrypted, decrypted, "s3cret");
+            Assert.Equal(plain, File.ReadAllBytes(decrypted));
+            return File.ReadAllBytes(encrypted);
+        }
+
         [Fact]
         public void EncryptsToTheReferenceAndDecryptsBackInTheSameWindow()
         {
-            byte[] plain = Encoding.ASCII.GetBytes("Hello, Blowfish! This file has 45 bytes, ok.\n");
-            string input = Path.Combine(dir, "plain.txt"), encrypted = Path.Combine(dir, "plain.enc"), decrypted = Path.Combine(dir, "plain.dec");
-            File.WriteAllBytes(input, plain);
-
-            Run(input, encrypted, "s3cret");
-            Assert.Equal(FromHex("423ec38e48956ec254cd45831927c4649ff74ac2af041eba2b6969b11b3af84c2b818e2bff09308a206f6b2e0a"), File.ReadAllBytes(encrypted));
-
-            Run(encrypted, decrypted, "s3cret");
-            Assert.Equal(plain, File.ReadAllBytes(decrypted));
+            byte[] encrypted = EncryptAndDecrypt(Encoding.ASCII.GetBytes("Hello, Blowfish! This file has 45 bytes, ok.\n"));
+            Assert.Equal(FromHex("423ec38e48956ec254cd45831927c4649ff74ac2af041eba2b6969b11b3af84c2b818e2bff09308a206f6b2e0a"), encrypted);
         }
 
         [Fact]
         public void WholeBlocksRoundTripWithNothingAdded()
         {
             byte[] plain = Encoding.ASCII.GetBytes("sixteen bytes!!\n");
-            string input = Path.Combine(dir, "plain.txt"), encrypted = Path.Combine(dir, "plain.enc"), decrypted = Path.Combine(dir, "plain.dec");
-            File.WriteAllBytes(input, plain);
-
-            Run(input, encrypted, "s3cret");
-            Assert.Equal(16, File.ReadAllBytes(encrypted).Length);
-            Assert.NotEqual(plain, File.ReadAllBytes(encrypted));
-            Run(encrypted, decrypted, "s3cret");
-            Assert.Equal(plain, File.ReadAllBytes(decrypted));
+            byte[] encrypted = EncryptAndDecrypt(plain);
+            Assert.Equal(16, encrypted.Length);
+            Assert.NotEqual(plain, encrypted);
         }
 
         [Fact]
