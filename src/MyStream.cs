@@ -18,6 +18,7 @@ namespace first3
 
         public void Blowfish_CFB_Mode(String fileInput, String fileOutput)
         {
+            FileStream str1 = null, str2 = null;
             try
             {
                 uint[] iv = new uint[2];
@@ -25,8 +26,8 @@ namespace first3
                 iv[1] = kk[1];
 
                 int n1, n2;
-                var str1 = new FileStream(fileInput, FileMode.Open, FileAccess.Read);
-                var str2 = new FileStream(fileOutput, FileMode.CreateNew);
+                str1 = new FileStream(fileInput, FileMode.Open, FileAccess.Read);
+                str2 = new FileStream(fileOutput, FileMode.CreateNew);
 
                 byte[] arrayWrite = new byte[8];
 
@@ -92,8 +93,11 @@ namespace first3
                 str2.Close();
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                str1?.Close();
+                str2?.Close();
+                MessageBox.Show(e.Message);
             }
         }
 

@@ -24,12 +24,24 @@ namespace first3.Tests
             Directory.Delete(dir, true);
         }
 
-        void Run(string input, string output, string password)
+        // Clicks the button with these entries, closing each message box that it shows; returns how many it showed.
+        int Run(string input, string output, string password)
         {
             form.Controls.Find("textBoxInput", true)[0].Text = input;
             form.Controls.Find("textBoxOutput", true)[0].Text = output;
             form.Controls.Find("textBoxPassword", true)[0].Text = password;
-            ((Button)form.Controls.Find("buttonEncryptDecrypt", true)[0]).PerformClick();
+            int shown = 0;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                        if (open != form) { shown++; open.Close(); return; }
+                };
+                timer.Start();
+                ((Button)form.Controls.Find("buttonEncryptDecrypt", true)[0]).PerformClick();
+            }
+            return shown;
         }
 
         static byte[] FromHex(string hex)
@@ -65,16 +77,16 @@ namespace first3.Tests
         }
 
         [Fact]
-        public void LeavesAnExistingOutputAloneAndWritesNothingForAMissingInput()
+        public void ReportsAnExistingOutputOrAMissingInputAndWritesNothing()
         {
             string input = Path.Combine(dir, "plain.txt"), existing = Path.Combine(dir, "existing.enc"), output = Path.Combine(dir, "missing.enc");
             File.WriteAllText(input, "some text to encrypt");
             File.WriteAllText(existing, "already here");
 
-            Run(input, existing, "s3cret");
+            Assert.Equal(1, Run(input, existing, "s3cret"));
             Assert.Equal("already here", File.ReadAllText(existing));
 
-            Run(Path.Combine(dir, "missing.txt"), output, "s3cret");
+            Assert.Equal(1, Run(Path.Combine(dir, "missing.txt"), output, "s3cret"));
             Assert.False(File.Exists(output));
         }
     }
