@@ -14,7 +14,7 @@ namespace first3
         {
             MyStream myStream = new MyStream();
             myStream.pass = textBoxPassword.Text;
-            myStream.Blowfish_CFB_Mode(textBoxInput.Text, textBoxOutput.Text);
+            myStream.Blowfish_OFB_Mode(textBoxInput.Text, textBoxOutput.Text);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace first3
             kk = new uint[16];
         }
 
-        public void Blowfish_CFB_Mode(String fileInput, String fileOutput)
+        public void Blowfish_OFB_Mode(String fileInput, String fileOutput)
         {
             FileStream str1 = null, str2 = null;
             try
