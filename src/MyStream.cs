@@ -18,16 +18,16 @@ namespace first3
 
         public void Blowfish_OFB_Mode(String fileInput, String fileOutput)
         {
-            FileStream str1 = null, str2 = null;
+            FileStream streamInput = null, streamOutput = null;
             try
             {
                 uint[] iv = new uint[2];
                 iv[0] = kk[0];
                 iv[1] = kk[1];
 
-                int n1, n2;
-                str1 = new FileStream(fileInput, FileMode.Open, FileAccess.Read);
-                str2 = new FileStream(fileOutput, FileMode.CreateNew);
+                int bytesRead;
+                streamInput = new FileStream(fileInput, FileMode.Open, FileAccess.Read);
+                streamOutput = new FileStream(fileOutput, FileMode.CreateNew);
 
                 byte[] arrayWrite = new byte[8];
 
@@ -38,10 +38,9 @@ namespace first3
 
                 do
                 {
-                    n1 = str1.Read(arrayWrite, 0, arrayWrite.Length);
+                    bytesRead = streamInput.Read(arrayWrite, 0, arrayWrite.Length);
 
-                    n2 = n1 % 8;
-                    if (n2 == 0)
+                    if (bytesRead % arrayWrite.Length == 0)
                     {
                         blowfish.baseEncrypt(iv);
                         blowfish.n[1] = 0;
@@ -86,17 +85,17 @@ namespace first3
                         arrayWrite[7] = (byte)(arrayWrite[7] | (byte)(blowfish.n[0] & 255));
 
                     }
-                    str2.Write(arrayWrite, 0, n1);
+                    streamOutput.Write(arrayWrite, 0, bytesRead);
                 }
-                while (8 == n1);
-                str1.Close();
-                str2.Close();
+                while (arrayWrite.Length == bytesRead);
+                streamInput.Close();
+                streamOutput.Close();
 
             }
             catch (Exception e)
             {
-                str1?.Close();
-                str2?.Close();
+                streamInput?.Close();
+                streamOutput?.Close();
                 MessageBox.Show(e.Message);
             }
         }
