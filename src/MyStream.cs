@@ -62,8 +62,8 @@ namespace first3
                         blowfish.n[0] = blowfish.n[0] << 8;
                         blowfish.n[0] = blowfish.n[0] | ((uint)arrayWrite[7] & 255);
 
-                        blowfish.n[0] = blowfish.n[0] ^ (uint)iv[0];
-                        blowfish.n[1] = blowfish.n[1] ^ (uint)iv[1];
+                        blowfish.n[0] = blowfish.n[0] ^ iv[0];
+                        blowfish.n[1] = blowfish.n[1] ^ iv[1];
 
                         arrayWrite[0] = 0;
                         arrayWrite[1] = 0;
