@@ -100,16 +100,14 @@ namespace first3
             }
         }
 
-        public uint[] ReadKeyFromPasswordField(String p)
+        public uint[] ReadKeyFromPasswordField(String password)
         {
             try
             {
-                byte[] arrayByteResult = new byte[64];
-                byte[] arrayByteHex = new byte[64];
-                arrayByteHex=Encoding.UTF8.GetBytes(p);
+                byte[] arrayBytePassword = Encoding.UTF8.GetBytes(password);
 
                 Digest digest = new Digest();
-                digest.doIt(arrayByteHex).CopyTo(arrayByteResult, 0);
+                byte[] arrayByteResult = digest.doIt(arrayBytePassword);
 
                 kk[0] = 0;
                 kk[0] = kk[0] | ((uint)arrayByteResult[0]& 255);
