@@ -107,7 +107,7 @@ namespace first3
                 byte[] arrayBytePassword = Encoding.UTF8.GetBytes(password);
 
                 Digest digest = new Digest();
-                byte[] arrayByteResult = digest.doIt(arrayBytePassword);
+                byte[] arrayByteResult = digest.compute(arrayBytePassword);
 
                 kk[0] = 0;
                 kk[0] = kk[0] | ((uint)arrayByteResult[0]& 255);
