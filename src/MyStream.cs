@@ -253,9 +253,8 @@ namespace first3
                 kk[15] = kk[15] << 8;
                 kk[15] = kk[15] | ((uint)arrayByteResult[63] & 255);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
             return kk;
         }
